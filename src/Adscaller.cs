@@ -141,14 +141,18 @@ public class Adscaller : MonoBehaviour
 
     public void RequestVideo()
     {
-        rewardedvideo = RewardBasedVideoAd.Instance;
+        // Handlers go on the singleton once; a second set would pay each reward again.
+        if (rewardedvideo != RewardBasedVideoAd.Instance)
         {
+            rewardedvideo = RewardBasedVideoAd.Instance;
             rewardedvideo.OnAdLoaded += HandleVideoLoaded;
             rewardedvideo.OnAdFailedToLoad += HandleVideoFailedToLoad;
             rewardedvideo.OnAdOpening += HandleVideoOpened;
             rewardedvideo.OnAdClosed += HandleVideoClosed;
             rewardedvideo.OnAdRewarded += HandleRewardedAd;
             rewardedvideo.OnAdLeavingApplication += HandleVideoLeftApplication;
+        }
+        {
             // Create an empty ad request.
             AdRequest request = new AdRequest.Builder().Build();
             // Load the rewarded video with the request.

@@ -181,41 +181,41 @@ public class IAPManager : MonoBehaviour, IStoreListener
         else if (string.Equals(args.purchasedProduct.definition.id, Add_400_coins, StringComparison.Ordinal))
         {
 
-			int totalValue = PlayerPrefs.GetInt ("Coinss");
+			int totalValue = PlayerPrefs.GetInt ("Coins");
 			totalValue += 400;
-			PlayerPrefs.SetInt ("Coinss", totalValue);
+			PlayerPrefs.SetInt ("Coins", totalValue);
         }
         else if (string.Equals(args.purchasedProduct.definition.id, Add_1000_coins, StringComparison.Ordinal))
         {
 
-			int totalValue = PlayerPrefs.GetInt ("Coinss");
+			int totalValue = PlayerPrefs.GetInt ("Coins");
 			totalValue += 1000;
-			PlayerPrefs.SetInt ("Coinss", totalValue);
+			PlayerPrefs.SetInt ("Coins", totalValue);
         }
         else if (string.Equals(args.purchasedProduct.definition.id, Add_2000_coins, StringComparison.Ordinal))
         {
 
-			int totalValue = PlayerPrefs.GetInt ("Coinss");
+			int totalValue = PlayerPrefs.GetInt ("Coins");
 			totalValue += 2000;
-			PlayerPrefs.SetInt ("Coinss", totalValue);
+			PlayerPrefs.SetInt ("Coins", totalValue);
         }
         else if (string.Equals(args.purchasedProduct.definition.id, Add_5000_coins, StringComparison.Ordinal))
         {
-			int totalValue = PlayerPrefs.GetInt ("Coinss");
+			int totalValue = PlayerPrefs.GetInt ("Coins");
 			totalValue += 5000;
-			PlayerPrefs.SetInt ("Coinss", totalValue);
+			PlayerPrefs.SetInt ("Coins", totalValue);
         }
         else if (string.Equals(args.purchasedProduct.definition.id, Add_10000_coins, StringComparison.Ordinal))
         {
-			int totalValue = PlayerPrefs.GetInt ("Coinss");
+			int totalValue = PlayerPrefs.GetInt ("Coins");
 			totalValue += 10000;
-			PlayerPrefs.SetInt ("Coinss", totalValue);
+			PlayerPrefs.SetInt ("Coins", totalValue);
         }
         else if (string.Equals(args.purchasedProduct.definition.id, Add_15000_coins, StringComparison.Ordinal))
         {
-			int totalValue = PlayerPrefs.GetInt ("Coinss");
+			int totalValue = PlayerPrefs.GetInt ("Coins");
 			totalValue += 15000;
-			PlayerPrefs.SetInt ("Coinss", totalValue);
+			PlayerPrefs.SetInt ("Coins", totalValue);
         }    
         else if (string.Equals(args.purchasedProduct.definition.id, Remove_Ads, StringComparison.Ordinal))
         {
