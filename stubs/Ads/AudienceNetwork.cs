@@ -36,11 +36,18 @@ public class NativeAd : IDisposable
         Body = "Body " + PlacementId;
         SponsoredTranslation = "Sponsored";
         CallToAction = "Install " + PlacementId;
-        NativeAdDidLoad?.Invoke();
-        if (IsValid) NativeAdDidDownloadMedia?.Invoke();
+        Callback(NativeAdDidLoad);
+        if (IsValid) Callback(NativeAdDidDownloadMedia);
         if (!IsValid) return;
         Debug.Log("Facebook native ad shown: " + PlacementId);
-        NativeAdWillLogImpression?.Invoke();
+        Callback(NativeAdWillLogImpression);
+    }
+
+    // Each callback comes on its own, as from the SDK: one that throws is logged and the next still comes.
+    static void Callback(FBNativeAdBridgeCallback callback)
+    {
+        try { callback?.Invoke(); }
+        catch (Exception e) { Debug.LogException(e); }
     }
 
     public void Dispose() => IsValid = false;

@@ -47,7 +47,6 @@ public abstract class AdMobAd
         OnAdClosed?.Invoke(this, EventArgs.Empty);
     }
 
-    protected void Clear() { OnAdLoaded = OnAdOpening = OnAdClosed = OnAdLeavingApplication = null; OnAdFailedToLoad = null; loaded = false; AdUnitId = null; }
 }
 
 public class BannerView : AdMobAd
@@ -88,12 +87,12 @@ public class InterstitialAd : AdMobAd
 
 public class RewardBasedVideoAd : AdMobAd
 {
-    public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+    public static RewardBasedVideoAd Instance { get; private set; } = new RewardBasedVideoAd();
     public event EventHandler<EventArgs> OnAdRewarded;
     RewardBasedVideoAd() { }
 
     public void LoadAd(AdRequest request, string adUnitId) => Load(adUnitId);
     public void Show() => ShowOnce("rewarded video", () => OnAdRewarded?.Invoke(this, EventArgs.Empty));
 
-    internal static void Reset() { Instance.Clear(); Instance.OnAdRewarded = null; }
+    internal static void Reset() => Instance = new RewardBasedVideoAd();
 }

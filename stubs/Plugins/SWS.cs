@@ -70,7 +70,6 @@ namespace SWS
                 for (int i = 1; i < pts.Length; i++) at[i] = at[i - 1] + Vector3.Distance(pts[i - 1], pts[i]);
                 float len = at[pts.Length - 1];
                 duration = speed > 0f ? len / speed : 0f;
-                ease = Ease.Linear;
             }
 
             protected override void Apply(int loop, float eased)

@@ -119,7 +119,7 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
-            var found = new List<T>(components.OfType<T>());
+            var found = new List<T>(includeInactive || activeInHierarchy ? components.OfType<T>() : new T[0]);
             foreach (var child in transform.children)
                 if (includeInactive || child.gameObject.activeInHierarchy) found.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
             return found.ToArray();
