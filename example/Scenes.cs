@@ -177,6 +177,7 @@ public static class Scenes
     {
         var hud = Add<GamePlayHud>(Obj("HUD"));
         hud.parkingFiller = Img("ParkingFiller", hud.gameObject, false);
+        hud.parkingFiller.fillAmount = 0;
         hud.JoyStick = Ui("JoyStick", hud.gameObject);
         hud.PauseDialog = Ui("PauseDialog", hud.gameObject, false);
         hud.LevelComplete = Ui("LevelComplete", hud.gameObject, false);

@@ -1,5 +1,7 @@
-// Stand-in for the AdMob SDK (GoogleMobileAds.Api): banners, interstitials and the rewarded video singleton; loads and shows happen at once.
+// Stand-in for the AdMob SDK (GoogleMobileAds.Api): banners, interstitials and the rewarded video singleton; a load completes in the next frame, a show at once.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api;
@@ -18,12 +20,14 @@ public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight
 
 public class AdFailedToLoadEventArgs : EventArgs { public string Message { get; set; } }
 
-// What the AdMob ads here share: id, loaded state, events.
+// What the AdMob ads here share: id, loaded state, events. A load's result comes in the next frame, as the
+// plugin hands it to Unity later (Adscaller requests in Awake and resets its flags in Start).
 public abstract class AdMobAd
 {
     public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
     public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
     public string AdUnitId { get; protected set; }
+    public bool IsDestroyed { get; protected set; }
     protected bool loaded;
 
     public bool IsLoaded() => loaded;
@@ -31,10 +35,17 @@ public abstract class AdMobAd
     protected void Load(string id)
     {
         AdUnitId = id;
-        loaded = !string.IsNullOrEmpty(id);
-        if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill: empty ad unit id" });
+        loaded = false;
+        AdMobFrames.Later(() =>
+        {
+            if (IsDestroyed) return;
+            loaded = !string.IsNullOrEmpty(id);
+            if (loaded) { Loaded(); OnAdLoaded?.Invoke(this, EventArgs.Empty); }
+            else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill: empty ad unit id" });
+        });
     }
+
+    protected virtual void Loaded() { }
 
     // A loaded full-screen ad shows once: opening, the reward if any, closed.
     protected void ShowOnce(string kind, Action reward)
@@ -46,7 +57,33 @@ public abstract class AdMobAd
         reward?.Invoke();
         OnAdClosed?.Invoke(this, EventArgs.Empty);
     }
+}
 
+// Raises the pending load results in the next frame's Update.
+public sealed class AdMobFrames : MonoBehaviour
+{
+    static AdMobFrames runner;
+    static readonly List<Action> pending = new List<Action>();
+
+    internal static void Later(Action result)
+    {
+        if (!runner)
+        {
+            var go = new GameObject("[AdMob]");
+            DontDestroyOnLoad(go);
+            runner = go.AddComponent<AdMobFrames>();
+        }
+        pending.Add(result);
+    }
+
+    void Update()
+    {
+        var now = pending.ToList();
+        pending.Clear();
+        foreach (var result in now) result();
+    }
+
+    internal static void Reset() { pending.Clear(); runner = null; }
 }
 
 public class BannerView : AdMobAd
@@ -54,17 +91,17 @@ public class BannerView : AdMobAd
     public AdSize Size { get; }
     public AdPosition Position { get; }
     public bool IsShowing { get; private set; }
-    public bool IsDestroyed { get; private set; }
 
     public BannerView(string adUnitId, AdSize size, AdPosition position) { AdUnitId = adUnitId; Size = size; Position = position; }
 
     public void LoadAd(AdRequest request)
     {
-        if (IsDestroyed) return;
         IsShowing = false;
-        Load(AdUnitId);
-        if (loaded) Show();
+        if (!IsDestroyed) Load(AdUnitId);
     }
+
+    // A loaded banner is on screen before its loaded event reaches the game.
+    protected override void Loaded() => Show();
 
     public void Show()
     {
@@ -82,7 +119,7 @@ public class InterstitialAd : AdMobAd
     public InterstitialAd(string adUnitId) { AdUnitId = adUnitId; }
     public void LoadAd(AdRequest request) => Load(AdUnitId);
     public void Show() => ShowOnce("interstitial", null);
-    public void Destroy() => loaded = false;
+    public void Destroy() { loaded = false; IsDestroyed = true; }
 }
 
 public class RewardBasedVideoAd : AdMobAd
@@ -94,5 +131,5 @@ public class RewardBasedVideoAd : AdMobAd
     public void LoadAd(AdRequest request, string adUnitId) => Load(adUnitId);
     public void Show() => ShowOnce("rewarded video", () => OnAdRewarded?.Invoke(this, EventArgs.Empty));
 
-    internal static void Reset() => Instance = new RewardBasedVideoAd();
+    internal static void Reset() { Instance = new RewardBasedVideoAd(); AdMobFrames.Reset(); }
 }
