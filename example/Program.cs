@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using EncryptStringSample;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -56,10 +57,15 @@ public static class Program
                 break;
             case "show": Show(go); break;
             case "prefs": foreach (var e in EngineHost.PlayerPrefsEntries) Console.WriteLine("  " + e.Key + " = " + e.Value); break;
+            case "encrypt": Console.WriteLine(StringCipher.Encrypt(string.Join(" ", words.Skip(2)), Arg(1) ?? "")); break;
+            case "decrypt":
+                try { Console.WriteLine(StringCipher.Decrypt(Arg(2) ?? "", Arg(1) ?? "")); }
+                catch (Exception e) { Console.WriteLine("no plain text: " + e.Message); }
+                break;
             case "quit": Application.Quit(); break;
             case "help":
                 Console.WriteLine("press OBJECT METHOD [ARG] | wait SECONDS | key down|up KEY | touch OBJECT OTHER [enter|stay|exit|collide]");
-                Console.WriteLine("pick OBJECT INDEX | list | show OBJECT | prefs | quit");
+                Console.WriteLine("pick OBJECT INDEX | list | show OBJECT | prefs | encrypt PASS TEXT | decrypt PASS CIPHER | quit");
                 break;
             default: Console.WriteLine("unknown command " + words[0]); break;
         }
