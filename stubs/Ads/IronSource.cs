@@ -36,7 +36,6 @@ public class IronSource
     {
         if (!interstitialReady) return;
         Debug.Log("IronSource interstitial shown: " + appKey);
-        IronSourceEvents.RaiseInterstitialShown();
         loadInterstitial();
     }
 
@@ -72,21 +71,16 @@ public class IronSource
 
 public static class IronSourceEvents
 {
-    public static event Action onInterstitialAdOpenedEvent, onInterstitialAdClosedEvent;
-    public static event Action onRewardedVideoAdOpenedEvent, onRewardedVideoAdEndedEvent, onRewardedVideoAdClosedEvent;
-    public static event Action onBannerAdLoadedEvent;
+    public static event Action onRewardedVideoAdEndedEvent, onBannerAdLoadedEvent;
     public static event Action<IronSourceError> onBannerAdLoadFailedEvent;
 
-    internal static void RaiseInterstitialShown() { onInterstitialAdOpenedEvent?.Invoke(); onInterstitialAdClosedEvent?.Invoke(); }
-    internal static void RaiseRewardedShown() { onRewardedVideoAdOpenedEvent?.Invoke(); onRewardedVideoAdEndedEvent?.Invoke(); onRewardedVideoAdClosedEvent?.Invoke(); }
+    internal static void RaiseRewardedShown() => onRewardedVideoAdEndedEvent?.Invoke();
     internal static void RaiseBannerLoaded() => onBannerAdLoadedEvent?.Invoke();
     internal static void RaiseBannerFailed(IronSourceError e) => onBannerAdLoadFailedEvent?.Invoke(e);
 
     internal static void Reset()
     {
-        onInterstitialAdOpenedEvent = onInterstitialAdClosedEvent = null;
-        onRewardedVideoAdOpenedEvent = onRewardedVideoAdEndedEvent = onRewardedVideoAdClosedEvent = null;
-        onBannerAdLoadedEvent = null;
+        onRewardedVideoAdEndedEvent = onBannerAdLoadedEvent = null;
         onBannerAdLoadFailedEvent = null;
     }
 }
