@@ -128,6 +128,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool received = false;
+            if (!activeInHierarchy) return;
             foreach (var m in components.OfType<MonoBehaviour>().ToList())
                 received |= EngineHost.Call(m, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
