@@ -155,7 +155,7 @@ public class AdsFBNativeADs : MonoBehaviour {
 			socialContext.text = nativeAd.SocialContext;
 			body.text = nativeAd.Body;
             sponsored.text = nativeAd.SponsoredTranslation;
-			callToActionButton.GetComponentInChildren<Text> ().text = nativeAd.CallToAction;
+			callToActionButton.GetComponentInChildren<Text> (true).text = nativeAd.CallToAction;
 
 		};
 

@@ -233,6 +233,7 @@ public class AdsTests : GameTest
         Open("nothing", Settings(("FB_NativeId_Pause", "my-pause")));
         Run("press HUD OnPausePressed");
         Assert.Equal("Advertiser my-pause", Get<Text>("NativeAdPauseAdvertiser").text);
+        Assert.Equal("Install my-pause", Get<Text>("NativeAdPauseCallToActionText").text);
         Assert.True(On("NativeAdPauseBody") && On("NativeAdPauseMedia") && On("NativeAdPauseCallToAction"));
         var ad = Get<AdChoices>("NativeAdPauseAdChoices").Ad;
         Assert.True(ad);
