@@ -77,13 +77,11 @@ namespace UnityEngine
         public Collision(Collider other) { collider = other; }
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1f;
 
         /// <summary>Pushes the velocity away from the point, fading to 0 at the radius; the upwards
         /// modifier lowers the point the direction is taken from.</summary>
@@ -92,7 +90,7 @@ namespace UnityEngine
             float distance = Vector3.Distance(transform.position, explosionPosition);
             if (distance > explosionRadius) return;
             var direction = (transform.position - (explosionPosition - Vector3.up * upwardsModifier)).normalized;
-            velocity += direction * (explosionForce * (1f - distance / explosionRadius) / mass);
+            velocity += direction * (explosionForce * (1f - distance / explosionRadius));
         }
     }
 
@@ -152,7 +150,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void Invoke() { foreach (var l in listeners.ToList()) l(); }
     }
 }

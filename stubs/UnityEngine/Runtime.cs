@@ -9,17 +9,14 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+    public enum RuntimePlatform { OSXPlayer, IPhonePlayer, Android }
 
-    public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow, A, D, S, W }
+    public enum KeyCode { None, UpArrow, DownArrow, RightArrow, LeftArrow }
 
     public static class Time
     {
         public static float deltaTime => EngineHost.deltaTime;
-        public static float unscaledDeltaTime => EngineHost.unscaledDeltaTime;
         public static float time => (float)EngineHost.time;
-        public static float realtimeSinceStartup => (float)EngineHost.realtime;
-        public static int frameCount => EngineHost.frame;
         public static float timeScale { get => EngineHost.timeScale; set => EngineHost.timeScale = value; }
     }
 
@@ -49,51 +46,33 @@ namespace UnityEngine
     /// <summary>Kept in a file under persistentDataPath, so values survive a restart.</summary>
     public static class PlayerPrefs
     {
-        static Dictionary<string, object> values;
+        static Dictionary<string, int> values;
         static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
 
-        static Dictionary<string, object> Values
+        static Dictionary<string, int> Values
         {
             get
             {
                 if (values != null) return values;
-                values = new Dictionary<string, object>();
+                values = new Dictionary<string, int>();
                 if (File.Exists(FilePath))
-                    foreach (var line in File.ReadAllLines(FilePath))
-                    {
-                        var p = line.Split('\t');
-                        if (p.Length != 3) continue;
-                        string v = Uri.UnescapeDataString(p[2]);
-                        values[Uri.UnescapeDataString(p[0])] = p[1] == "i" ? int.Parse(v) : p[1] == "f" ? (object)float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : v;
-                    }
+                    foreach (var p in File.ReadAllLines(FilePath).Select(l => l.Split('\t')).Where(p => p.Length == 2))
+                        values[Uri.UnescapeDataString(p[0])] = int.Parse(p[1]);
                 return values;
             }
         }
 
-        internal static IEnumerable<KeyValuePair<string, object>> Entries => Values.OrderBy(e => e.Key).ToList();
+        internal static IEnumerable<KeyValuePair<string, int>> Entries => Values.OrderBy(e => e.Key).ToList();
 
-        static void Set(string key, object value) { Values[key] = value; Save(); }
-        public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
-        public static void SetString(string key, string value) => Set(key, value);
-        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
+        public static void SetInt(string key, int value) { Values[key] = value; Save(); }
+        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) ? v : defaultValue;
         public static void DeleteAll() { Values.Clear(); Save(); }
-
-        public static void Save()
-        {
-            File.WriteAllLines(FilePath, Values.Select(e => Uri.EscapeDataString(e.Key) + "\t" + (e.Value is int ? "i" : e.Value is float ? "f" : "s") + "\t" +
-                Uri.EscapeDataString(Convert.ToString(e.Value, System.Globalization.CultureInfo.InvariantCulture))));
-        }
+        public static void Save() => File.WriteAllLines(FilePath, Values.Select(e => Uri.EscapeDataString(e.Key) + "\t" + e.Value));
     }
 
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
     }
@@ -108,7 +87,6 @@ namespace UnityEngine
     {
         public static bool GetKey(KeyCode key) => EngineHost.held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => EngineHost.down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => EngineHost.up.Contains(key);
     }
 
     public static class GUI
