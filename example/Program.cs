@@ -22,7 +22,8 @@ public static class Program
         EngineHost.Run(0.1f, Frame);
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name + " (type help for the commands)");
         string line;
-        while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null) Execute(line);
+        while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
+            try { Execute(line); } catch (Exception e) { Console.WriteLine("cannot " + line.Trim() + ": " + e.Message); }
     }
 
     static GameObject Find(string name) =>
@@ -58,10 +59,7 @@ public static class Program
             case "show": Show(go); break;
             case "prefs": foreach (var e in EngineHost.PlayerPrefsEntries) Console.WriteLine("  " + e.Key + " = " + e.Value); break;
             case "encrypt": Console.WriteLine(StringCipher.Encrypt(string.Join(" ", words.Skip(2)), Arg(1) ?? "")); break;
-            case "decrypt":
-                try { Console.WriteLine(StringCipher.Decrypt(Arg(2) ?? "", Arg(1) ?? "")); }
-                catch (Exception e) { Console.WriteLine("no plain text: " + e.Message); }
-                break;
+            case "decrypt": Console.WriteLine(StringCipher.Decrypt(Arg(2) ?? "", Arg(1) ?? "")); break;
             case "quit": Application.Quit(); break;
             case "help":
                 Console.WriteLine("press OBJECT METHOD [ARG] | wait SECONDS | key down|up KEY | touch OBJECT OTHER [enter|stay|exit|collide]");

@@ -20,8 +20,8 @@ public class GunSelectionScript : MonoBehaviour
 	public Button Buy;
 	public Button select;
 	/// <summary>
-	/// The static copy of the coin total can differ from the stored "TotalAmount"; purchases check
-	/// both.
+	/// The static copy of the coin total is taken from the stored "TotalAmount" when the shop
+	/// starts; purchases check both.
 	/// </summary>
 	public static int TotalAmount=1000;
 	int priceofmachinegun=4000;
@@ -45,6 +45,7 @@ public class GunSelectionScript : MonoBehaviour
 	void Start()
     {
 		SoundManager = GameObject.FindGameObjectWithTag ("Sound");
+		TotalAmount = PlayerPrefs.GetInt ("TotalAmount");
 		PriceOfMachingun.gameObject.SetActive (false);
 		PriceOfAk47.gameObject.SetActive (false);
 		Buy.gameObject.SetActive (false);

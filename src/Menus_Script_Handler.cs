@@ -172,7 +172,7 @@ public class Menus_Script_Handler : MonoBehaviour
     public void levelCheck()
     {
         playerPrefUnlockValue = PlayerPrefs.GetInt("unlockLevel", 1);
-        for (int i = 0; i < playerPrefUnlockValue; i++)
+        for (int i = 0; i < playerPrefUnlockValue && i < level.Length; i++)
         {
             level[i].GetComponent<Button>().interactable = true;
             level2[i].GetComponent<Image>().enabled = false;
@@ -201,7 +201,7 @@ public class Menus_Script_Handler : MonoBehaviour
     public void LevelUnlockWithGPH()
     {
         playerPrefUnlockValue = PlayerPrefs.GetInt("unlockLevel", 1);
-        for (int i = 0; i < playerPrefUnlockValue; i++)
+        for (int i = 0; i < playerPrefUnlockValue && i < level.Length; i++)
         {
             level[i].GetComponent<Button>().interactable = true;
             level2[i].GetComponent<Image>().enabled = false;

@@ -69,7 +69,7 @@ public class ReaderXMLController : MonoBehaviour
             }
             catch (Exception e)
             {
-                Debug.Log("Ads settings file broken, defaults kept: " + e.Message);
+                Debug.Log("Ads settings file broken, only the values before the fault are read: " + e.Message);
             }
         }
         else
@@ -89,7 +89,8 @@ public class ReaderXMLController : MonoBehaviour
             {
                 foreach (XmlNode icon in node.SelectNodes("icon"))
                 {
-                    Iconlist.Add(icon.InnerText);
+                    // A relative link is read beside the settings file.
+                    Iconlist.Add(new Uri(new Uri(xml_Link), icon.InnerText).AbsoluteUri);
                 }
             }
             else if (node.Name == "InterOrder" || node.Name == "VideoOrder")
@@ -102,7 +103,7 @@ public class ReaderXMLController : MonoBehaviour
                     handler.add_data(i + 1, names[i], int.Parse(node.Attributes["number"].Value));
                 }
             }
-            else
+            else if (node.Name != "Ads_Purchase") // Remove Ads is a purchase, never a setting.
             {
                 FieldInfo field = GetType().GetField(node.Name);
                 field.SetValue(this, field.FieldType == typeof(bool) ? (object)bool.Parse(node.InnerText) : node.InnerText);

@@ -96,6 +96,7 @@ public class WeaponSelection : MonoBehaviour {
 			BuyButton.gameObject.SetActive (false);
 			PlayerPrefs.SetInt ("WeaponBuy" + WeaponIndex, 1);
 			userCoins -= prices [WeaponIndex];
+			PlayerPrefs.SetInt ("Coins", userCoins);
 			userCoinsText.text = userCoins+" $ ";
 		} else {
 			Debug.Log ("Not Enough Coins");

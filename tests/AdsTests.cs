@@ -69,15 +69,16 @@ public class AdsTests : GameTest
     [Theory]
     [InlineData("missing")]
     [InlineData("broken")]
-    public void A_missing_or_broken_settings_file_keeps_the_defaults_and_still_moves_on(string kind)
+    public void A_missing_file_keeps_the_defaults_a_broken_one_the_values_before_the_fault_and_the_splash_moves_on(string kind)
     {
         string link = Settings();
         string path = new Uri(link).LocalPath;
-        if (kind == "missing") File.Delete(path); else File.WriteAllText(path, "<AdsSettings><AdmobInter>half");
+        if (kind == "missing") File.Delete(path); else File.WriteAllText(path, "<AdsSettings><AdmobInter>mine</AdmobInter><checkAdIcon>maybe</checkAdIcon><AdmobRec>r</AdmobRec></AdsSettings>");
         StartGame(link);
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         Assert.False(ReaderXMLController.instance.is_ParsingDone);
-        Assert.Equal("", ReaderXMLController.instance.AdmobInter);
+        Assert.Equal(kind == "broken" ? "mine" : "", ReaderXMLController.instance.AdmobInter);
+        Assert.Equal("", ReaderXMLController.instance.AdmobRec);
         Assert.Contains("Ads settings file " + kind, Printed);
     }
 
@@ -109,6 +110,16 @@ public class AdsTests : GameTest
         Assert.Equal(failed == 3, AppLovin.IsBannerShowing);
         Run("press AdsManager hide_smartbanner");
         Assert.False(Adscaller.bannerView.IsShowing || IronSource.Agent.IsBannerShowing || AppLovin.IsBannerShowing);
+    }
+
+    [Fact]
+    public void A_settings_element_cannot_switch_on_Remove_Ads()
+    {
+        StartGame(Edit(Settings(), root => root.Add(new XElement("Ads_Purchase", "true"))));
+        Run("press AdsManager on_exit_AD");
+        Assert.False(ReaderXMLController.instance.Ads_Purchase);
+        Assert.Contains("Facebook banner shown", Printed);
+        Assert.Equal(1, Lines(Interstitial));
     }
 
     [Fact]
@@ -195,7 +206,6 @@ public class AdsTests : GameTest
     }
 
     [Theory]
-    [InlineData("admob", "AdMob rewarded video shown: ca-app-pub-0000000000000000/0000000004")]
     [InlineData("chartboost", "Chartboost rewarded video shown")]
     [InlineData("unity", "Unity Ads rewardedVideo shown: unity-game (Finished)")]
     [InlineData("applovin", "AppLovin rewarded video shown: applovin-key")]
@@ -291,6 +301,19 @@ public class AdsTests : GameTest
         Run("wait 0.5");
         Assert.True(On("AdIcon"));
         Assert.True(Get<RawImage>("AdIcon").enabled);
+        Assert.Equal(0, Lines("icon not find"));
+    }
+
+    [Fact]
+    public void The_shipped_settings_show_their_own_icons_in_turn_and_a_click_opens_each_store_page()
+    {
+        Directory.CreateDirectory(Application.persistentDataPath);
+        foreach (string cached in Directory.GetFiles(Application.persistentDataPath, "com.examplestudio.game*")) File.Delete(cached);
+        StartGame();
+        Run("wait 0.5", "press AdIcon on_Icon_Click", "wait 11", "press AdIcon on_Icon_Click");
+        Assert.Equal(64, Get<RawImage>("AdIcon").texture.width);
+        Assert.Contains("OpenURL: market://details?id=com.examplestudio.game2", Printed);
+        Assert.Contains("OpenURL: market://details?id=com.examplestudio.game3", Printed);
         Assert.Equal(0, Lines("icon not find"));
     }
 

@@ -8,8 +8,6 @@ public class CipherTests
     {
         string secret = StringCipher.Encrypt("level 7 unlocked", "pass-one");
         Assert.Equal("level 7 unlocked", StringCipher.Decrypt(secret, "pass-one"));
-        string wrong;
-        try { wrong = StringCipher.Decrypt(secret, "pass-two"); } catch (System.Security.Cryptography.CryptographicException) { wrong = null; }
-        Assert.NotEqual("level 7 unlocked", wrong);
+        Assert.NotEqual("level 7 unlocked", StringCipher.Decrypt(secret, "pass-two"));
     }
 }

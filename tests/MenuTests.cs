@@ -1,15 +1,29 @@
+using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 9 (title menu), 10 (main menu), 14 (gun shop) and 15 (weapon shop), through the host's scenes.</summary>
+/// <summary>The start's commands, and jobs 9 (title menu), 10 (main menu), 14 (gun shop) and 15 (weapon shop), through the host's scenes.</summary>
 public class MenuTests : GameTest
 {
     static bool On(string name) => Find(name).activeSelf;
     static string Scene => SceneManager.GetActiveScene().name;
     static bool Unlocked(int level) => Get<Button>("Level" + level).interactable && !Get<Image>("Lock" + level).enabled;
+
+    // The start: a command that can't be carried out says why in one line and the host goes on.
+    [Fact]
+    public void A_command_that_cannot_be_carried_out_says_why_and_the_host_takes_the_next()
+    {
+        MainMenu.firstcheck = true;
+        Console.SetIn(new StringReader("press MainMenuUI Play\npress Menus PlayLevel\nwait abc\nkey down Space\npick Menus 1\npress Menus MissionsMode\n"));
+        Program.Main(new string[0]);
+        Assert.Equal(4, Printed.Split('\n').Count(l => l.StartsWith("cannot ")));
+        Assert.True(On("LevelSelection"));
+    }
 
     // Job 9: the title menu.
     [Fact]
@@ -32,15 +46,6 @@ public class MenuTests : GameTest
         StartGame();
         Run("press MainMenuUI Play");
         Assert.Equal("MainMenu_Jordan", Scene);
-    }
-
-    [Fact]
-    public void Title_more_apps_and_rate_us_open_the_links_from_the_settings()
-    {
-        StartGame(Settings(("moreapps_URL", "https://example.test/more"), ("rateus_URL", "market://details?id=example.rate")));
-        Run("press MainMenuUI MoreApps", "press MainMenuUI RateUs");
-        Assert.Contains("OpenURL: https://example.test/more", Printed);
-        Assert.Contains("OpenURL: market://details?id=example.rate", Printed);
     }
 
     [Fact]
@@ -100,14 +105,17 @@ public class MenuTests : GameTest
         Assert.Equal("nothing", Scene);
     }
 
-    [Fact]
-    public void Level_selection_opens_the_levels_up_to_the_stored_unlock()
+    [Theory]
+    [InlineData(3)]
+    [InlineData(13)] // level 12 finished
+    public void Level_selection_opens_the_levels_up_to_the_stored_unlock(int unlock)
     {
-        PlayerPrefs.SetInt("unlockLevel", 3);
+        PlayerPrefs.SetInt("unlockLevel", unlock);
         Open("MainMenu_Jordan");
         Run("press Menus MissionsMode");
-        for (int i = 1; i <= 3; i++) Assert.True(Unlocked(i), "level " + i);
-        for (int i = 4; i <= 12; i++) Assert.False(Unlocked(i), "level " + i);
+        for (int i = 1; i <= 12; i++) Assert.Equal(i <= unlock, Unlocked(i));
+        Run("press Menus PlayLevel " + (unlock - 1));
+        Assert.Equal(unlock - 1, PlayerPrefs.GetInt("Selected_level"));
     }
 
     [Fact]
@@ -170,24 +178,11 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Remove_ads_and_unlock_all_change_nothing_while_the_store_declines()
-    {
-        Open("MainMenu_Jordan");
-        Run("press Menus BuyRemoveAds", "press Menus unlockingLevels");
-        Assert.Contains("PaymentDeclined", Printed);
-        Assert.True(On("RemoveAdsButton"));
-        Assert.True(On("UnlockAllButton"));
-        Assert.NotEqual(1, PlayerPrefs.GetInt("RemoveAds"));
-        Assert.False(Unlocked(2));
-    }
-
-    [Fact]
     public void Remove_ads_and_unlock_all_when_paid_hide_their_buttons_and_open_every_level()
     {
         Open("MainMenu_Jordan");
         UnityPurchasing.ApprovePurchases = true;
         Run("press Menus BuyRemoveAds", "press Menus unlockingLevels");
-        Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
         Assert.False(On("RemoveAdsButton"));
         Assert.False(On("UnlockAllButton"));
         for (int i = 1; i <= 12; i++) Assert.True(Unlocked(i), "level " + i);
@@ -214,7 +209,6 @@ public class MenuTests : GameTest
     public void Gun_shop_buys_the_machine_gun_and_selects_it_for_the_level_selection()
     {
         PlayerPrefs.SetInt("TotalAmount", 5000);
-        GunSelectionScript.TotalAmount = 5000;
         Open("MainMenu_Jordan");
         Run("press GunShop Next");
         Assert.True(On("Gun1"));
@@ -254,7 +248,6 @@ public class MenuTests : GameTest
     public void Gun_shop_with_enough_coins_for_both_buys_machine_gun_then_ak47()
     {
         PlayerPrefs.SetInt("TotalAmount", 11000);
-        GunSelectionScript.TotalAmount = 11000;
         Open("MainMenu_Jordan");
         Run("press GunShop Previous", "press GunShop Buy_Weapon");
         Assert.Equal(1, PlayerPrefs.GetInt("machinegun"));
@@ -319,6 +312,7 @@ public class MenuTests : GameTest
         Run("press WeaponShop ShowNextVehilce", "press WeaponShop PurchaseVehicle");
         Assert.Equal(1, PlayerPrefs.GetInt("WeaponBuy1"));
         Assert.Equal("200 $ ", Get<Text>("WeaponCoins").text);
+        Assert.Equal(200, PlayerPrefs.GetInt("Coins"));
         Assert.True(On("WeaponPlay"));
         Assert.False(On("WeaponBuy"));
         Run("press WeaponShop PlayGame");

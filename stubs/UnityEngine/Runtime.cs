@@ -95,7 +95,7 @@ namespace UnityEngine
         public static void Label(Rect position, string text) { }
     }
 
-    /// <summary>A real GET of an http, https or file link, done when it is made; error is null on success.</summary>
+    /// <summary>A real GET of an absolute http, https or file link, done when it is made; error is null on success.</summary>
     public class WWW
     {
         public string url { get; }
@@ -109,7 +109,7 @@ namespace UnityEngine
             this.url = url;
             try
             {
-                using (var client = new WebClient()) bytes = client.DownloadData(url);
+                using (var client = new WebClient()) bytes = client.DownloadData(new Uri(url));
             }
             catch (Exception e) { error = e.Message; }
         }
