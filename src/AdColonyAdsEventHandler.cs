@@ -120,12 +120,13 @@ public class AdColonyAdsEventHandler : MonoBehaviour
             }
         };
 
-        // Every granted reward calls give_Reward. Zone, success flag and amount are not checked.
+        // Only a reward with the success flag calls give_Reward. Zone and amount are not checked.
         AdColony.Ads.OnRewardGranted += (string zoneId, bool success, string name, int amount)
          =>
         {
             Debug.Log("Reward granted to user");
-            MainAdsManagerController.instance.give_Reward();
+            if (success)
+                MainAdsManagerController.instance.give_Reward();
         };
     }
 

@@ -29,7 +29,7 @@ public class AdIcon_Shower : MonoBehaviour
     private void OnEnable()
     {
         // Runs before the checks on purpose. Every re-enable counts as a turn, or starts the next
-        // icon when the child already holds one.
+        // icon when the child already holds one; an icon that then shows runs its own cycle instead.
         switch_IconController();
 
         if (GetComponent(typeof(RawImage)) != null)
@@ -102,6 +102,8 @@ public class AdIcon_Shower : MonoBehaviour
     {
         if (AdiconSwitch)
         {
+            // A cycle that switch_IconController started on this enable gives way to this one.
+            StopAllCoroutines();
             tempChild_iconurl = temp_iconurl;
             tempChild_addpackage = temp_addpackage;
             StartCoroutine(LoadSave_Icon_Routine());
@@ -169,7 +171,7 @@ public class AdIcon_Shower : MonoBehaviour
             loadnextimage();
             
         }
-        else if (loopturn > 1)
+        else if (loopturn > 1 && adiconchild != null)
         {
             StopAllCoroutines();
             loopturn = 0;
@@ -224,6 +226,7 @@ public class AdIcon_Shower : MonoBehaviour
             if(GetComponent(typeof(RawImage)) != null)
             {
                 GetComponent<RawImage>().enabled = true;
+                Destroy(GetComponent<RawImage>().texture);
                 GetComponent<RawImage>().texture = tex;
             }
         }
@@ -246,6 +249,7 @@ public class AdIcon_Shower : MonoBehaviour
                 if (GetComponent(typeof(RawImage)) != null)
                 {
                     GetComponent<RawImage>().enabled = true;
+                    Destroy(GetComponent<RawImage>().texture);
                     GetComponent<RawImage>().texture = tex;
                 }
                 // Raw downloaded bytes are saved so later shows skip the network.
@@ -266,6 +270,7 @@ public class AdIcon_Shower : MonoBehaviour
             if (adiconchild.GetComponent(typeof(RawImage)) != null)
             {
                 adiconchild.GetComponent<RawImage>().enabled = true;
+                Destroy(adiconchild.GetComponent<RawImage>().texture);
                 adiconchild.GetComponent<RawImage>().texture = tex;
             }
             // is_childimage is set only after a texture loads. switch_IconController and
@@ -291,6 +296,7 @@ public class AdIcon_Shower : MonoBehaviour
                 if (adiconchild.GetComponent(typeof(RawImage)) != null)
                 {
                     adiconchild.GetComponent<RawImage>().enabled = true;
+                    Destroy(adiconchild.GetComponent<RawImage>().texture);
                     adiconchild.GetComponent<RawImage>().texture = tex;
                 }
                 File.WriteAllBytes(Application.persistentDataPath + "/" + tempChild_addpackage + ReaderXMLController.instance.icon_linkKey + ".png", www.bytes);

@@ -85,7 +85,7 @@ public class AdsApplovinEventHandler : MonoBehaviour
     {
         // Among reward events only REWARDAPPROVEDINFO pays out. Others such as rejected or failed
         // ones are ignored.
-        if (ev.Contains("REWARD"))
+        if (ev.StartsWith("REWARD"))
         {
             if (ev.Equals("REWARDAPPROVEDINFO"))
             {

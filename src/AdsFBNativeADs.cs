@@ -41,8 +41,8 @@ public class AdsFBNativeADs : MonoBehaviour {
    public bool firstIDcheck { get; set; }
     public bool secondIDcheck { get; set; }
     /// <summary>
-    /// True only while a loaded ad is held; it guards every Dispose so the same ad is never
-    /// disposed twice.
+    /// True only while an ad that is not yet disposed is held, from its creation; it guards every
+    /// Dispose so the same ad is never disposed twice.
     /// </summary>
     bool dispose_check;
     /// <summary>
@@ -141,6 +141,7 @@ public class AdsFBNativeADs : MonoBehaviour {
             // The id comes from get_fbid, so each call after a failure moves on to the next
             // fallback id.
             nativeAd = new NativeAd(get_fbid());
+            dispose_check = true;
 
         nativeAd.RegisterGameObject (this.gameObject);
 

@@ -361,7 +361,6 @@ public class Adscaller : MonoBehaviour
 
     void HandleInterstitialOpened(object sender, System.EventArgs args)
     {
-        RequestInterstitial();
         Debug.Log("HandleInterstitialOpened admob event received");
     }
 
@@ -372,6 +371,7 @@ public class Adscaller : MonoBehaviour
 
     void HandleInterstitialClosed(object sender, System.EventArgs args)
     {
+        RequestInterstitial();
 
         Debug.Log("HandleInterstitialClosed admob event received");
     }

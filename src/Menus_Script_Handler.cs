@@ -222,7 +222,7 @@ public class Menus_Script_Handler : MonoBehaviour
 
         main_menu_screen.gameObject.SetActive(true);
         level_selection.SetActive(false);
-        inLevelSelection = true;
+        inLevelSelection = false;
     }
 
     public void Back()

@@ -72,7 +72,7 @@ public class SoundManager : MonoBehaviour {
 		yield return new WaitForSeconds(pDelay);
 		Sound.GetComponent<AudioSource>().clip = pSound;
 		Sound.GetComponent<AudioSource>().loop = pLooped;
-		Sound.GetComponent<AudioSource>().volume = pPitch;
+		Sound.GetComponent<AudioSource>().pitch = pPitch;
 		Sound.GetComponent<AudioSource>().Play();
 	}
 

@@ -101,7 +101,7 @@ public class StartAppEventHandler : MonoBehaviour
 
     public void request_rewardvideo()
     {
-        StartAppWrapper.loadAd(StartAppWrapper.AdMode.REWARDED_VIDEO);
+        StartAppWrapper.loadAd(StartAppWrapper.AdMode.REWARDED_VIDEO, new AdEventListenerVideoImplementation());
     }
 
     /// <summary>

@@ -20,8 +20,8 @@ public class UnityAdsEventHandler : MonoBehaviour
             is_Complete_Video = false;
             if (Advertisement.isSupported)
             {
-                // The second argument turns on test mode.
-                Advertisement.Initialize(ReaderXMLController.instance.UnityId, true);
+                // The second argument turns on test mode, in a development build only.
+                Advertisement.Initialize(ReaderXMLController.instance.UnityId, Debug.isDebugBuild);
             }
         }
     }

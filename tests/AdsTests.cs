@@ -61,6 +61,7 @@ public class AdsTests : GameTest
         Assert.Equal(new[] { "1 applovin 0", "2 admob 0", "1 chartboost 1" }, inter.Take(3).Select(d => d.AdOrder + " " + d.AdOrderName + " " + d.AdNumber));
         Assert.Equal(16, inter.Count);
         Assert.Equal(new[] { "1 ironsource 0" }, x.video_AdOrder.instance.ad_list.Select(d => d.AdOrder + " " + d.AdOrderName + " " + d.AdNumber));
+        Assert.True(StartAppEventHandler.instance.is_Available_RewardVideo);
         Run("press MainMenuUI MoreApps", "press MainMenuUI RateUs");
         Assert.Contains("OpenURL: http://127.0.0.1/mine", Printed);
         Assert.Contains("OpenURL: market://details?id=my.rate", Printed);
@@ -220,20 +221,25 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void A_skipped_or_failed_Unity_video_and_AppLovin_events_other_than_REWARDAPPROVEDINFO_give_nothing()
+    public void A_skipped_or_failed_Unity_or_AdColony_video_and_AppLovin_events_other_than_REWARDAPPROVEDINFO_give_nothing()
     {
-        Open("MainMenu_Jordan", Settings(("VideoOrder", "unity")));
+        Open("MainMenu_Jordan", Settings(("VideoOrder", "unity,adcolony")));
         Advertisement.nextResult = ShowResult.Skipped;
         Run("press RewardedVideo showvideo");
         Advertisement.nextResult = ShowResult.Failed;
         Run("press RewardedVideo showvideo");
         Assert.Equal(2, Lines("Unity Ads rewardedVideo shown"));
+        AdColony.Ads.nextRewardSuccess = false;
+        AdColonyAdsEventHandler.instance.Play_VideoAd();
+        Assert.Equal(1, Lines("AdColony video shown"));
         var applovin = AdsApplovinEventHandler.instance.gameObject;
         foreach (var ev in new[] { "REWARDREJECTED", "REWARDOVERQUOTA", "REWARDTIMEOUT", "DISPLAYEDREWARDED", "HIDDENREWARDED" })
             applovin.SendMessage("onAppLovinEventReceived", ev);
         Assert.Equal("0", Get<Text>("RewardText").text);
-        applovin.SendMessage("onAppLovinEventReceived", "REWARDAPPROVEDINFO");
+        AdsApplovinEventHandler.instance.ShowRewardedInterstitial();
         Assert.Equal("500", Get<Text>("RewardText").text);
+        // Its hidden event loads the next one.
+        Assert.True(AdsApplovinEventHandler.instance.is_AvailablerewardedVideo());
     }
 
     // Job 6
@@ -302,6 +308,18 @@ public class AdsTests : GameTest
         Assert.True(On("AdIcon"));
         Assert.True(Get<RawImage>("AdIcon").enabled);
         Assert.Equal(0, Lines("icon not find"));
+        // One cycle runs after the re-enable (the engine stand-in keeps running coroutines in a list).
+        var running = (System.Collections.IList)typeof(MonoBehaviour).GetField("coroutines", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Get<AdIcon_Shower>("AdIcon"));
+        Assert.Single(running);
+
+        // An icon with no child shows alone, however often it is enabled again.
+        var single = new GameObject("SingleIcon");
+        var image = single.AddComponent<RawImage>();
+        single.AddComponent<AdIcon_Shower>();
+        for (int i = 0; i < 3; i++) { single.SetActive(false); single.SetActive(true); }
+        Assert.True(image.enabled);
+        Assert.Equal(48, image.texture.width);
+        Assert.Equal(0, Lines("Exception"));
     }
 
     [Fact]
@@ -310,8 +328,11 @@ public class AdsTests : GameTest
         Directory.CreateDirectory(Application.persistentDataPath);
         foreach (string cached in Directory.GetFiles(Application.persistentDataPath, "com.examplestudio.game*")) File.Delete(cached);
         StartGame();
-        Run("wait 0.5", "press AdIcon on_Icon_Click", "wait 11", "press AdIcon on_Icon_Click");
+        Run("wait 0.5", "press AdIcon on_Icon_Click");
+        var first = Get<RawImage>("AdIcon").texture;
+        Run("wait 11", "press AdIcon on_Icon_Click");
         Assert.Equal(64, Get<RawImage>("AdIcon").texture.width);
+        Assert.False(first);
         Assert.Contains("OpenURL: market://details?id=com.examplestudio.game2", Printed);
         Assert.Contains("OpenURL: market://details?id=com.examplestudio.game3", Printed);
         Assert.Equal(0, Lines("icon not find"));

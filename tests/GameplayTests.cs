@@ -182,7 +182,7 @@ public class GameplayTests : GameTest
         var source = Get<SoundManager>("SoundManager").SoundAudioSource;
         Run("press SoundManager PlaySound 4");
         Assert.Contains("audio: robot_convert", Printed);
-        Assert.Equal(0.5f, source.volume);
+        Assert.Equal(0.5f, source.pitch);
         Run("press SoundManager PlaySound 3");
         Assert.False(source.isPlaying);
 

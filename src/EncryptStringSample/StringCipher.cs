@@ -91,10 +91,13 @@ namespace EncryptStringSample
                                 using (var cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
                                 {
                                     // Padding only adds bytes, so the plain text fits in a buffer
-                                    // the size of the cipher text; decryptedByteCount gives its
-                                    // real length.
+                                    // the size of the cipher text; a read may return only part of
+                                    // it, so reads go on until the end, and decryptedByteCount
+                                    // gives its real length.
                                     var plainTextBytes = new byte[cipherTextBytes.Length];
-                                    var decryptedByteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
+                                    int decryptedByteCount = 0, readCount;
+                                    while ((readCount = cryptoStream.Read(plainTextBytes, decryptedByteCount, plainTextBytes.Length - decryptedByteCount)) > 0)
+                                        decryptedByteCount += readCount;
                                     memoryStream.Close();
                                     cryptoStream.Close();
                                     cipherText = Encoding.UTF8.GetString(plainTextBytes, 0, decryptedByteCount);

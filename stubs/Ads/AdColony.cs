@@ -20,6 +20,8 @@ public static class Ads
     public static event Action<string> OnRequestInterstitialFailedWithZone;
     public static event Action<string, bool, string, int> OnRewardGranted;
     public static string AppId { get; private set; }
+    // The success flag of the next reward (a test may set false, as for a skipped video); ShowAd puts it back to true.
+    public static bool nextRewardSuccess = true;
 
     public static void Configure(string appId, AppOptions options, string[] zoneIds) => AppId = appId;
 
@@ -35,7 +37,8 @@ public static class Ads
         if (ad == null || ad.Shown) return;
         ad.Shown = true;
         Debug.Log("AdColony " + (ad.Rewarded ? "video" : "interstitial") + " shown: " + ad.ZoneId);
-        if (ad.Rewarded) OnRewardGranted?.Invoke(ad.ZoneId, true, "reward", 1);
+        if (ad.Rewarded) OnRewardGranted?.Invoke(ad.ZoneId, nextRewardSuccess, "reward", 1);
+        nextRewardSuccess = true;
         OnClosed?.Invoke(ad);
     }
 
@@ -45,5 +48,6 @@ public static class Ads
         OnRequestInterstitialFailedWithZone = null;
         OnRewardGranted = null;
         AppId = null;
+        nextRewardSuccess = true;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements): after Initialize with a non-empty game id, "video" and "rewardedVideo" are always ready.
+// Stand-in for Unity Ads (UnityEngine.Advertisements): after Initialize with a non-empty game id, "video" and "rewardedVideo" are always ready; in test mode only test ads show.
 using System;
 
 namespace UnityEngine.Advertisements;
@@ -14,8 +14,9 @@ public static class Advertisement
     public static bool isSupported => true;
     public static bool isInitialized { get; private set; }
     static string gameId;
+    static bool testAds;
 
-    public static void Initialize(string id, bool testMode) { gameId = id; isInitialized = !string.IsNullOrEmpty(id); }
+    public static void Initialize(string id, bool testMode) { gameId = id; testAds = testMode; isInitialized = !string.IsNullOrEmpty(id); }
 
     public static bool IsReady(string placementId) => isInitialized && (placementId == "video" || placementId == "rewardedVideo");
 
@@ -25,9 +26,9 @@ public static class Advertisement
         if (!IsReady(placementId)) { callback?.Invoke(ShowResult.Failed); return; }
         ShowResult result = nextResult;
         nextResult = ShowResult.Finished;
-        Debug.Log("Unity Ads " + placementId + " shown: " + gameId + " (" + result + ")");
+        Debug.Log("Unity Ads " + (testAds ? "test " : "") + placementId + " shown: " + gameId + " (" + result + ")");
         callback?.Invoke(result);
     }
 
-    internal static void Reset() { nextResult = ShowResult.Finished; isInitialized = false; gameId = null; }
+    internal static void Reset() { nextResult = ShowResult.Finished; isInitialized = testAds = false; gameId = null; }
 }

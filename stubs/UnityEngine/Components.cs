@@ -14,7 +14,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f;
+        public float pitch = 1f;
         public bool isPlaying { get; private set; }
 
         public void Play()

@@ -75,6 +75,8 @@ namespace UnityEngine
         public static void Log(object message) => Console.WriteLine(message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
+        // The host runs as a release build.
+        public static bool isDebugBuild => false;
     }
 
     public static class Screen
