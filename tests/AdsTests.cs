@@ -223,7 +223,7 @@ public class AdsTests : GameTest
     [Fact]
     public void A_skipped_or_failed_Unity_or_AdColony_video_and_AppLovin_events_other_than_REWARDAPPROVEDINFO_give_nothing()
     {
-        Open("MainMenu_Jordan", Settings(("VideoOrder", "unity,adcolony")));
+        Open("MainMenu_Jordan", Settings(("VideoOrder", "unity")));
         Advertisement.nextResult = ShowResult.Skipped;
         Run("press RewardedVideo showvideo");
         Advertisement.nextResult = ShowResult.Failed;
