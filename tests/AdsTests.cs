@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 8 (the ad layer and the store) and the rules of issue 3, through the host's scenes.</summary>
+/// <summary>The ad layer and the store, and the rules they rest on, through the host's scenes.</summary>
 public class AdsTests : GameTest
 {
     const string Interstitial = "interstitial shown|Unity Ads video shown|StartApp ";
@@ -42,7 +42,7 @@ public class AdsTests : GameTest
         return "file://" + path;
     }
 
-    // Job 1
+    // Splash and title links
     [Fact]
     public void Splash_reads_the_settings_moves_on_and_the_title_links_open()
     {
@@ -83,7 +83,7 @@ public class AdsTests : GameTest
         Assert.Contains("Ads settings file " + kind, Printed);
     }
 
-    // Job 2
+    // Banners
     [Fact]
     public void At_start_the_Facebook_banner_shows_alone_and_hide_smartbanner_hides_it()
     {
@@ -136,7 +136,7 @@ public class AdsTests : GameTest
         Assert.Equal("500", Get<Text>("RewardText").text);
     }
 
-    // Job 3
+    // Medium rectangle
     [Fact]
     public void The_medium_rectangle_loads_at_start_shows_and_hides_and_is_hidden_when_its_menu_is_left()
     {
@@ -152,7 +152,7 @@ public class AdsTests : GameTest
         Assert.False(Adscaller.bannerRec.IsShowing);
     }
 
-    // Job 4
+    // Interstitial chains
     [Fact]
     public void Pause_ads_go_through_chains_0_1_2_each_showing_its_first_network()
     {
@@ -196,7 +196,7 @@ public class AdsTests : GameTest
         Assert.True(On("ExitDialog"));
     }
 
-    // Job 5
+    // Rewarded video
     [Fact]
     public void Each_completed_rewarded_video_adds_500()
     {
@@ -242,7 +242,7 @@ public class AdsTests : GameTest
         Assert.True(AdsApplovinEventHandler.instance.is_AvailablerewardedVideo());
     }
 
-    // Job 6
+    // Native ads
     [Fact]
     public void The_pause_dialog_shows_a_native_ad_from_the_first_id_and_disposes_it_when_closed()
     {
@@ -287,7 +287,7 @@ public class AdsTests : GameTest
         Assert.False(Adscaller.bannerRec.IsShowing);
     }
 
-    // Job 7
+    // Cross-promotion icon
     [Fact]
     public void The_icon_shows_and_caches_its_image_a_click_opens_the_store_and_the_cross_hides_it_for_10_seconds()
     {
@@ -352,7 +352,7 @@ public class AdsTests : GameTest
         Assert.False(On("AdIcon"));
     }
 
-    // Job 8
+    // Store
     [Fact]
     public void A_purchase_is_unpaid_until_approved_then_Remove_Ads_and_all_levels_are_granted_and_Restore_is_unsupported()
     {

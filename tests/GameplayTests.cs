@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 11-13 and 16-20: the gameplay scenes, their HUD, triggers, paths and the menu visuals.</summary>
+/// <summary>The gameplay scenes, their HUD, triggers, paths and the menu visuals.</summary>
 public class GameplayTests : GameTest
 {
     void Play(string scene, params (string key, int value)[] prefs)
@@ -29,7 +29,7 @@ public class GameplayTests : GameTest
         return -1;
     }
 
-    // Job 11: gameplay HUD
+    // Gameplay HUD
 
     [Fact]
     public void Level_complete_grants_2000_coins_at_once_then_shows_the_dialog_and_unlocks_the_next_level()
@@ -137,7 +137,7 @@ public class GameplayTests : GameTest
         Assert.True(Active("VsEnemy3"));
     }
 
-    // Job 12: level loading
+    // Level loading
 
     [Theory]
     [InlineData(2, "LevelMission5(Clone)", 5, 5)]
@@ -157,7 +157,7 @@ public class GameplayTests : GameTest
         if (first == last) Assert.Equal(first * 10f, player.eulerAngles.y, 1);
     }
 
-    // Job 13: versus mode
+    // Versus mode
 
     [Theory]
     [InlineData(2, 0)]
@@ -173,7 +173,7 @@ public class GameplayTests : GameTest
         Assert.Equal(companions, Constant.NumOfComanion);
     }
 
-    // Job 16: sound
+    // Sound
 
     [Fact]
     public void Sounds_play_by_id_stop_and_stay_silent_while_sound_is_off()
@@ -209,7 +209,7 @@ public class GameplayTests : GameTest
         Assert.DoesNotContain("audio: good_job", Printed);
     }
 
-    // Job 17: passenger pickup
+    // Passenger pickup
 
     [Fact]
     public void Staying_in_the_pick_point_fills_the_bar_then_picks_the_passenger_and_leaving_empties_it()
@@ -233,7 +233,7 @@ public class GameplayTests : GameTest
         Assert.Equal(0f, Fill("ParkingFiller"));
     }
 
-    // Job 18: triggers and checkpoints
+    // Triggers and checkpoints
 
     [Fact]
     public void A_checkpoint_hands_over_to_the_next_only_when_the_player_enters()
@@ -293,7 +293,7 @@ public class GameplayTests : GameTest
         Assert.True(Get<Rigidbody>("Crate").velocity.z > 0);
     }
 
-    // Job 19: path movement and input
+    // Path movement and input
 
     [Fact]
     public void The_path_camera_waits_at_the_first_waypoint_until_Up_arrow()
@@ -345,7 +345,7 @@ public class GameplayTests : GameTest
         Assert.Equal(before + 5, Get<ParticleSystem>("PathParticles").particleCount);
     }
 
-    // Job 20: menu camera, animation and loading visuals
+    // Menu camera, animation and loading visuals
 
     [Fact]
     public void The_menu_camera_follows_each_target_for_5_s_in_turn_and_switchTarget_replaces_the_first()

@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The start's commands, and jobs 9 (title menu), 10 (main menu), 14 (gun shop) and 15 (weapon shop), through the host's scenes.</summary>
+/// <summary>The start's commands, the title and main menus and the gun and weapon shops, through the host's scenes.</summary>
 public class MenuTests : GameTest
 {
     static bool On(string name) => Find(name).activeSelf;
@@ -25,7 +25,7 @@ public class MenuTests : GameTest
         Assert.True(On("LevelSelection"));
     }
 
-    // Job 9: the title menu.
+    // The title menu.
     [Fact]
     public void Title_play_shows_the_loading_panel_and_opens_the_main_menu_after_20_seconds()
     {
@@ -64,7 +64,7 @@ public class MenuTests : GameTest
         Assert.True(EngineHost.QuitRequested);
     }
 
-    // Job 10: the main menu.
+    // The main menu.
     [Fact]
     public void Main_menu_play_opens_mode_selection_and_a_mission_level_starts_the_game()
     {
@@ -204,7 +204,7 @@ public class MenuTests : GameTest
         Assert.False(On("LevelSelection"));
     }
 
-    // Job 14: the gun shop.
+    // The gun shop.
     [Fact]
     public void Gun_shop_buys_the_machine_gun_and_selects_it_for_the_level_selection()
     {
@@ -302,7 +302,7 @@ public class MenuTests : GameTest
         Assert.False(On("GunShop"));
     }
 
-    // Job 15: the weapon shop.
+    // The weapon shop.
     [Fact]
     public void Weapon_shop_buys_a_weapon_and_plays_with_it()
     {
