@@ -84,14 +84,14 @@ public class AdIcon_Shower : MonoBehaviour
         {
             if (ReaderXMLController.instance.Iconlist.Count > 0)
             {
-                temp_iconurl = string.Empty + ReaderXMLController.instance.Iconlist[Random.Range(0, ReaderXMLController.instance.Iconlist.Count)];
+                temp_iconurl = ReaderXMLController.instance.Iconlist[Random.Range(0, ReaderXMLController.instance.Iconlist.Count)];
                 temp_addpackage = ReaderXMLController.instance.Get_package(temp_iconurl, ".");
                 loadicons();
             }
         }
         else if (ReaderXMLController.instance.icon_firstload)
         {
-            temp_iconurl = string.Empty + ReaderXMLController.instance.Iconlist[0];
+            temp_iconurl = ReaderXMLController.instance.Iconlist[0];
             temp_addpackage = ReaderXMLController.instance.Get_package(temp_iconurl, ".");
             StartCoroutine(LoadSave_Icon_Routine());
             loadicons();
@@ -149,7 +149,7 @@ public class AdIcon_Shower : MonoBehaviour
         // repeats.
         for(int i = 0; i < 5; i++)
         {
-            tempChild_iconurl = string.Empty + ReaderXMLController.instance.Iconlist[Random.Range(0, ReaderXMLController.instance.Iconlist.Count)];
+            tempChild_iconurl = ReaderXMLController.instance.Iconlist[Random.Range(0, ReaderXMLController.instance.Iconlist.Count)];
             if(tempurl != tempChild_iconurl)
             {
                 break;

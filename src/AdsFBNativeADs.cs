@@ -120,8 +120,8 @@ public class AdsFBNativeADs : MonoBehaviour {
                 Adscaller.instance.hide_admob_mediumrectangle();
             }
         }
-        // The cast uses the SDK's object validity test, not a plain null check.
-        if ((NativeAd)nativeAd && dispose_check)
+        // nativeAd as a bool is the SDK's object validity test, not a plain null check.
+        if (nativeAd && dispose_check)
         {
             dispose_check = false;
             nativeAd.Dispose();
@@ -395,7 +395,7 @@ public class AdsFBNativeADs : MonoBehaviour {
         }
         // Disposing on disable means that enabling again always starts a new load with fresh
         // fallback flags.
-        if ((NativeAd)nativeAd && dispose_check)
+        if (nativeAd && dispose_check)
         {
             dispose_check = false;
             nativeAd.Dispose();

@@ -44,7 +44,7 @@ public class LevelLoader : MonoBehaviour
     }
     void Start()
     {
-        GPhud = FindObjectOfType<GamePlayHud>().GetComponent<GamePlayHud>();
+        GPhud = FindObjectOfType<GamePlayHud>();
         if (PlayerPrefs.GetInt("ModeSelection") == 2)
         {
             if (GPhud.selectedLevel == 1)

@@ -8,7 +8,7 @@ public class PickPassenger : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		gp = FindObjectOfType<GamePlayHud>().GetComponent<GamePlayHud>();
+		gp = FindObjectOfType<GamePlayHud>();
         DropPoint.SetActive(false);
     }
 

@@ -30,7 +30,7 @@ public class SoundManager : MonoBehaviour {
 				StartCoroutine (PlaySoundWithDelay(SoundAudioSource,levelFailSound,0,false,1));
 				break;
 			case 3:
-				SoundAudioSource.GetComponent<AudioSource>().Stop();
+				SoundAudioSource.Stop();
 			break;
 		case 4:
 			StartCoroutine (PlaySoundWithDelay(SoundAudioSource,RobotConvert,0,false,0.5f));
@@ -70,10 +70,10 @@ public class SoundManager : MonoBehaviour {
 	IEnumerator PlaySoundWithDelay(AudioSource Sound,AudioClip pSound,float pDelay,bool pLooped,float pPitch)
 	{
 		yield return new WaitForSeconds(pDelay);
-		Sound.GetComponent<AudioSource>().clip = pSound;
-		Sound.GetComponent<AudioSource>().loop = pLooped;
-		Sound.GetComponent<AudioSource>().pitch = pPitch;
-		Sound.GetComponent<AudioSource>().Play();
+		Sound.clip = pSound;
+		Sound.loop = pLooped;
+		Sound.pitch = pPitch;
+		Sound.Play();
 	}
 
 	
