@@ -31,9 +31,6 @@ public class AdOrderList
 
     public void add_Addata(int set_AdOrder, string set_AdOrderName, int set_AdNumber)
     {
-
-        AdOrderData newlist = new AdOrderData(set_AdOrder, set_AdOrderName, set_AdNumber);
-
-        ad_list.Add(newlist);
+        ad_list.Add(new AdOrderData(set_AdOrder, set_AdOrderName, set_AdNumber));
     }
 }

@@ -15,21 +15,21 @@ public class LevelLoader : MonoBehaviour
     void Awake()
     {
         
-        Instantiate(Environment, new Vector3(0, 0, 0), Quaternion.identity);
+        Instantiate(Environment, Vector3.zero, Quaternion.identity);
 
         if (PlayerPrefs.GetInt("ModeSelection") == 2)
         {
           
-            Instantiate(levelsArray[PlayerPrefs.GetInt("Selected_level",1) - 1], new Vector3(0, 0, 0), Quaternion.identity);
-            Instantiate(PickUps, new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(levelsArray[PlayerPrefs.GetInt("Selected_level",1) - 1], Vector3.zero, Quaternion.identity);
+            Instantiate(PickUps, Vector3.zero, Quaternion.identity);
         }
         else if (PlayerPrefs.GetInt("ModeSelection") == 1)
         {
             //free Mode
-            Instantiate(Soldiers, new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(Soldiers, Vector3.zero, Quaternion.identity);
             int Position = Random.Range(0, 11);
             Player.transform.position = p_PosiblePositions[Position].transform.position;
-            Instantiate(PickUps, new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(PickUps, Vector3.zero, Quaternion.identity);
 
         }
         else if (PlayerPrefs.GetInt("ModeSelection") == 0)
@@ -38,7 +38,7 @@ public class LevelLoader : MonoBehaviour
 
             Player.transform.position = p_PosiblePositions[12].transform.position;
             Player.transform.rotation = p_PosiblePositions[12].transform.rotation;
-            Instantiate(TrainingAssets, new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(TrainingAssets, Vector3.zero, Quaternion.identity);
         }
 
     }

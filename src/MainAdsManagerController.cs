@@ -39,7 +39,7 @@ public class MainAdsManagerController : MonoBehaviour
     public void show_AD_Inster_NOW(int chain)
     {
         if (ReaderXMLController.instance.Ads_Purchase) return;
-        foreach (AdOrderData data in ReaderXMLController.instance.interstitial_AdOrder.instance.ad_list)
+        foreach (AdOrderData data in ReaderXMLController.instance.interstitial_AdOrder.order_list.ad_list)
         {
             if (data.AdNumber == chain && show_interstitial(data.AdOrderName))
             {
@@ -53,7 +53,7 @@ public class MainAdsManagerController : MonoBehaviour
     // Also after Remove Ads: the handlers keep rewarded video then.
     public void show_AD_Video()
     {
-        foreach (AdOrderData data in ReaderXMLController.instance.video_AdOrder.instance.ad_list)
+        foreach (AdOrderData data in ReaderXMLController.instance.video_AdOrder.order_list.ad_list)
         {
             if (show_video(data.AdOrderName))
             {

@@ -57,10 +57,10 @@ public class AdsTests : GameTest
         Assert.True(x.checkFull_Exit);
         Assert.False(x.checkFull_Pause);
         Assert.Equal(new[] { "file:///nowhere/com.mine.one.png", "file:///nowhere/com.mine.two.png" }, x.Iconlist);
-        var inter = x.interstitial_AdOrder.instance.ad_list;
+        var inter = x.interstitial_AdOrder.order_list.ad_list;
         Assert.Equal(new[] { "1 applovin 0", "2 admob 0", "1 chartboost 1" }, inter.Take(3).Select(d => d.AdOrder + " " + d.AdOrderName + " " + d.AdNumber));
         Assert.Equal(16, inter.Count);
-        Assert.Equal(new[] { "1 ironsource 0" }, x.video_AdOrder.instance.ad_list.Select(d => d.AdOrder + " " + d.AdOrderName + " " + d.AdNumber));
+        Assert.Equal(new[] { "1 ironsource 0" }, x.video_AdOrder.order_list.ad_list.Select(d => d.AdOrder + " " + d.AdOrderName + " " + d.AdNumber));
         Assert.True(StartAppEventHandler.instance.is_Available_RewardVideo);
         Run("press MainMenuUI MoreApps", "press MainMenuUI RateUs");
         Assert.Contains("OpenURL: http://127.0.0.1/mine", Printed);
