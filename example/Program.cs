@@ -17,13 +17,19 @@ public static class Program
 
     public static void Main(string[] args)
     {
-        Scenes.Register(args.Length > 0 ? args[0] : null);
-        EngineHost.LoadFirstScene();
-        EngineHost.Run(0.1f, Frame);
+        Start(args.Length > 0 ? args[0] : null);
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name + " (type help for the commands)");
         string line;
         while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
             try { Execute(line); } catch (Exception e) { Console.WriteLine("cannot " + line.Trim() + ": " + e.Message); }
+    }
+
+    /// <summary>Builds the scenes with the given settings link (null for the shipped file) and runs the splash's first frames.</summary>
+    public static void Start(string settingsLink)
+    {
+        Scenes.Register(settingsLink);
+        EngineHost.LoadFirstScene();
+        EngineHost.Run(0.1f, Frame);
     }
 
     static GameObject Find(string name) =>

@@ -16,7 +16,6 @@ public class AdsTests : GameTest
     const string Interstitial = "interstitial shown|Unity Ads video shown|StartApp ";
 
     int Lines(string parts) => Printed.Split('\n').Count(l => parts.Split('|').Any(l.Contains));
-    static bool On(string name) => Find(name).activeSelf;
 
     /// <summary>The settings file at link with its root edited.</summary>
     static string Edit(string link, Action<XElement> edit)

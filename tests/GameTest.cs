@@ -45,12 +45,7 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>Starts the program as the host does: the splash, then the title menu.</summary>
-    protected void StartGame(string link = null)
-    {
-        Scenes.Register(link);
-        EngineHost.LoadFirstScene();
-        EngineHost.Run(0.1f, Program.Frame);
-    }
+    protected void StartGame(string link = null) => Program.Start(link);
 
     /// <summary>Starts the program and goes straight to a scene of the build.</summary>
     protected void Open(string scene, string link = null)
@@ -63,5 +58,6 @@ public abstract class GameTest : IDisposable
     protected static void Run(params string[] commands) { foreach (var c in commands) Program.Execute(c); }
     protected static GameObject Find(string name) => EngineHost.SceneObjects().First(g => g.name == name);
     protected static T Get<T>(string name) => Find(name).GetComponent<T>();
+    protected static bool On(string name) => Find(name).activeSelf;
     protected string Printed => Output.ToString();
 }

@@ -10,7 +10,6 @@ using Xunit;
 /// <summary>The start's commands, the title and main menus and the gun and weapon shops, through the host's scenes.</summary>
 public class MenuTests : GameTest
 {
-    static bool On(string name) => Find(name).activeSelf;
     static string Scene => SceneManager.GetActiveScene().name;
     static bool Unlocked(int level) => Get<Button>("Level" + level).interactable && !Get<Image>("Lock" + level).enabled;
 

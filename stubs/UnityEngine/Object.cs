@@ -195,8 +195,7 @@ namespace UnityEngine
         {
             var method = EngineHost.FindMethod(GetType(), methodName);
             if (method == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            var args = method.GetParameters().Length == 0 ? new object[0] : new[] { value };
-            return StartCoroutine((IEnumerator)method.Invoke(this, args));
+            return StartCoroutine((IEnumerator)method.Invoke(this, EngineHost.Arguments(method, value)));
         }
 
         public void StopAllCoroutines()
